@@ -25,7 +25,7 @@ public class HerdleSpawn : MonoBehaviour
 
 		yield return new WaitForSeconds(0.4f);
 
-		player = game_control.bikes_ [PlayerPrefs.GetInt ("Bike_Num", 0)].gameObject;	
+		player = game_control.bikes_ [PlayerPrefs.GetInt ("Bike_Num", 0)];	
 
 
 		yield return new WaitForSeconds(1);

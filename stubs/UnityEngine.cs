@@ -64,7 +64,6 @@ namespace UnityEngine {
 		public AudioSource audio = new AudioSource();
 		public List<MonoBehaviour> components = new List<MonoBehaviour>();
 		public bool active = true;
-		public GameObject gameObject { get { return this; } }
 		public GameObject(string name) { this.name = name; Engine.scene.Add(this); }
 		public void SetActive(bool value) { active = value; }
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
