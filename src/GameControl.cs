@@ -230,7 +230,7 @@ public class GameControl : MonoBehaviour
 	public static  void  AutoResize (int screenWidth , int screenHeight){
 
 		// The ratio of the real screen to the virtual size, e.g. 2560/1280 = 2.
-		Vector2 resizeRatio = new Vector2(Screen.width / System.Convert.ToSingle(screenWidth), Screen.height / System.Convert.ToSingle(screenHeight));
+		Vector2 resizeRatio = new Vector2(Screen.width / (float)screenWidth, Screen.height / (float)screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(resizeRatio.x, resizeRatio.y, 1.0f));
 
 	}
