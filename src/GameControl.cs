@@ -157,7 +157,7 @@ public class GameControl : MonoBehaviour
 
 		GUI.DrawTexture (new Rect(Swidth/2 - lb_tex.width/2, Sheight/2 - lb_tex.height/2 , lb_tex.width ,lb_tex.height),lb_tex);
 
-		GUI.Label (new Rect(Swidth/2 - 125 , Sheight/2 , 300 , 100) , "" + PlayerPrefs.GetFloat("HighScore", 0).ToString("F0") + " km", text_Style);
+		GUI.Label (new Rect(Swidth/2 - 125 , Sheight/2 , 300 , 100) , PlayerPrefs.GetFloat("HighScore", 0).ToString("F0") + " km", text_Style);
 		
 		
 		if(GUI.Button(new Rect(Swidth/2 - 159 - 40 , Sheight/2 + 80 , 159 , 127) ,"" ,yes_btn)){

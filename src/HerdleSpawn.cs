@@ -72,7 +72,7 @@ public class HerdleSpawn : MonoBehaviour
 			GameObject obj_spawn =  (GameObject)Instantiate(bost_nos[0] ,new Vector3(gameObject.transform.position.x + UnityEngine.Random.Range(-3,9) ,96.68038f,player.transform.position.z + 100),Quaternion.identity);
 
 			// The count_ suffix keeps spawned names distinct.
-			obj_spawn.name += ""+count_;
+			obj_spawn.name += count_;
 			count_++;
 
 			// The second pickup uses the spawner and player positions from 3 seconds later.
@@ -81,7 +81,7 @@ public class HerdleSpawn : MonoBehaviour
 
 					GameObject obj_spawn2  =  (GameObject)Instantiate(bost_nos[1],new Vector3(gameObject.transform.position.x + UnityEngine.Random.Range(-3,9),96.68038f,player.transform.position.z + 100),Quaternion.identity);
 			
-			obj_spawn2.name += ""+count_;
+			obj_spawn2.name += count_;
 			count_++;
 
 		
